@@ -121,12 +121,12 @@ namespace Prima_Nota_Updater
             {
                 Invoke(new MethodInvoker(() =>
                 {
-                    TaskbarManager.Instance.SetProgressValue(e.EntriesExtracted + 1, e.EntriesTotal);
+                    TaskbarManager.Instance.SetProgressValue(e.EntriesExtracted, e.EntriesTotal);
 
-                    eBar.Value = e.EntriesExtracted + 1;
+                    eBar.Value = e.EntriesExtracted;
                     eBar.Maximum = e.EntriesTotal;
                     
-                    double bytesIn = double.Parse((e.EntriesExtracted + 1).ToString());
+                    double bytesIn = double.Parse(e.EntriesExtracted.ToString());
                     double totalBytes = double.Parse(e.EntriesTotal.ToString());
 
                     double percentage = bytesIn / totalBytes * 100;
