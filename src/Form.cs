@@ -1,6 +1,7 @@
 using Microsoft.WindowsAPICodePack.Taskbar;
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -14,7 +15,7 @@ namespace Prima_Nota_Updater
     public partial class Form : System.Windows.Forms.Form
     {
         private bool canQuit = true;
-        private String path = @"C:\Program Files\Prima Nota";
+        private String path = ConfigurationManager.AppSettings["InstallPath"];
         private WebClient client;
         private String version;
 
@@ -41,7 +42,7 @@ namespace Prima_Nota_Updater
             }
 
             client = new WebClient();
-            Stream stream = client.OpenRead(@"https://updates.example/prima-nota/version.txt");
+            Stream stream = client.OpenRead(ConfigurationManager.AppSettings["UpdateServer"] + "version.txt");
             StreamReader reader = new StreamReader(stream);
             version = reader.ReadToEnd().ToString().Split('!')[0];
         }
@@ -73,7 +74,7 @@ namespace Prima_Nota_Updater
                 
                 TaskbarManager.Instance.SetProgressState(TaskbarProgressBarState.Normal);
 
-                Uri site = new Uri(@"https://updates.example/prima-nota/versions/" + version + ".zip");
+                Uri site = new Uri(ConfigurationManager.AppSettings["UpdateServer"] + "versions/" + version + ".zip");
                 client.DownloadFileAsync(site, path + @"\Installer\" + version + ".zip");
             });
             thread.Start();
@@ -140,7 +141,7 @@ namespace Prima_Nota_Updater
             try
             {
                 using (var client = new WebClient())
-                using (client.OpenRead("http://www.google.com/"))
+                using (client.OpenRead(ConfigurationManager.AppSettings["ConnectionCheck"]))
                 {
                     return true;
                 }
