@@ -38,8 +38,7 @@ namespace Prima_Nota_Updater.Tests
             Assert.NotNull(Window("Installazione"));
             Assert.Equal(2, Run("xdotool", "search --onlyvisible --name \"^100%$\"").Split('\n').Length);
             Click("OK");
-            Assert.True(updater.WaitForExit(30000));
-            Assert.Equal(0, updater.ExitCode);
+            ExitsWithZero();
             Assert.True(File.Exists(Path.Combine(install, "Dati", "Leggimi.txt")));
             Assert.True(File.Exists(Path.Combine(install, "Installer", "2.0.zip")));
             Assert.Contains("Prima Nota avviato", updater.StandardOutput.ReadToEnd());
@@ -55,8 +54,7 @@ namespace Prima_Nota_Updater.Tests
             Assert.NotNull(Window("Attenzione"));
             Assert.Null(Window("Aggiorna", 0));
             Run("xdotool", "key Return");
-            Assert.True(updater.WaitForExit(30000));
-            Assert.Equal(0, updater.ExitCode);
+            ExitsWithZero();
             Assert.False(Directory.Exists(install));
         }
 
@@ -105,9 +103,15 @@ namespace Prima_Nota_Updater.Tests
                 .Replace(@"C:\Program Files\Prima Nota", install)
                 .Replace("https://updates.example/prima-nota/", url)
                 .Replace("http://www.google.com/", check));
-            ProcessStartInfo info = new ProcessStartInfo("runuser", $"-u {user} -- mono \"{dir}/Prima Nota Updater.exe\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            ProcessStartInfo info = new ProcessStartInfo("runuser", $"-u {user} -- mono \"{dir}/Prima Nota Updater.exe\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             updater = Process.Start(info);
+        }
+
+        private void ExitsWithZero()
+        {
+            Assert.True(updater.WaitForExit(30000));
+            Assert.True(updater.ExitCode == 0, updater.StandardError.ReadToEnd());
         }
 
         private void Close()
