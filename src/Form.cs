@@ -45,6 +45,7 @@ namespace Prima_Nota_Updater
             Stream stream = client.OpenRead(ConfigurationManager.AppSettings["UpdateServer"] + "version.txt");
             StreamReader reader = new StreamReader(stream);
             version = reader.ReadToEnd().ToString().Split('!')[0];
+            reader.Close();
         }
 
         private void button_Click(object sender, EventArgs e)
@@ -100,6 +101,13 @@ namespace Prima_Nota_Updater
 
         private void Client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                // Download non riuscito: l'archivio manca o è incompleto.
+                MessageBox.Show("Download dell'aggiornamento non riuscito: " + e.Error.Message, "Errore", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Environment.Exit(1);
+            }
+
             Thread thread = new Thread(() =>
             {
                 using (ZipFile zip = ZipFile.Read(path + @"\Installer\" + version + ".zip"))
@@ -159,6 +167,7 @@ namespace Prima_Nota_Updater
                 switch (dialog)
                 {
                     case DialogResult.Yes:
+                        Environment.Exit(0);
                         break;
                     case DialogResult.No:
                         e.Cancel = true;

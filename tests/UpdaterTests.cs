@@ -44,6 +44,20 @@ namespace Prima_Nota_Updater.Tests
             Assert.Contains("Prima Nota avviato", updater.StandardOutput.ReadToEnd());
         }
 
+        [Fact]
+        public void UpdateReportsAFailedDownload()
+        {
+            Serve(0);
+            Start(url, "root");
+            Assert.NotNull(Window("Aggiorna"));
+            Run("kill", server.Id.ToString());
+            Click("Aggiorna");
+            Assert.NotNull(Window("Errore"));
+            Run("xdotool", "key Return");
+            Assert.True(updater.WaitForExit(30000));
+            Assert.Equal(1, updater.ExitCode);
+        }
+
         [Theory]
         [InlineData("nobody", true)]
         [InlineData("root", false)]
@@ -87,7 +101,7 @@ namespace Prima_Nota_Updater.Tests
         public void Dispose()
         {
             Run("pkill", "-f " + dir);
-            server.Kill();
+            Run("kill", server.Id.ToString());
             Directory.Delete(dir, true);
         }
 
