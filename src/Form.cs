@@ -44,7 +44,7 @@ namespace Prima_Nota_Updater
             client = new WebClient();
             Stream stream = client.OpenRead(ConfigurationManager.AppSettings["UpdateServer"] + "version.txt");
             StreamReader reader = new StreamReader(stream);
-            version = reader.ReadToEnd().ToString().Split('!')[0];
+            version = reader.ReadToEnd().Split('!')[0];
             reader.Close();
         }
 
@@ -86,16 +86,16 @@ namespace Prima_Nota_Updater
             Invoke(new MethodInvoker(() =>
             {
                 dBar.Minimum = 0;
-                double bytesIn = double.Parse(e.BytesReceived.ToString());
-                double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
+                double bytesIn = e.BytesReceived;
+                double totalBytes = e.TotalBytesToReceive;
 
                 double percentage = bytesIn / totalBytes * 100;
                 pdLabel.Text = string.Format("{0:0.##}", percentage) + "%";
 
-                dBar.Value = int.Parse(Math.Truncate(percentage).ToString());
+                dBar.Value = (int)percentage;
 
                 TaskbarManager.Instance.SetProgressState(TaskbarProgressBarState.Normal);
-                TaskbarManager.Instance.SetProgressValue(int.Parse(Math.Truncate(percentage).ToString()), 100);
+                TaskbarManager.Instance.SetProgressValue((int)percentage, 100);
             }));
         }
 
@@ -135,8 +135,8 @@ namespace Prima_Nota_Updater
                     eBar.Value = e.EntriesExtracted;
                     eBar.Maximum = e.EntriesTotal;
                     
-                    double bytesIn = double.Parse(e.EntriesExtracted.ToString());
-                    double totalBytes = double.Parse(e.EntriesTotal.ToString());
+                    double bytesIn = e.EntriesExtracted;
+                    double totalBytes = e.EntriesTotal;
 
                     double percentage = bytesIn / totalBytes * 100;
                     peLabel.Text = string.Format("{0:0.##}", percentage) + "%";
