@@ -135,10 +135,10 @@ namespace Prima_Nota_Updater
                     eBar.Value = e.EntriesExtracted;
                     eBar.Maximum = e.EntriesTotal;
                     
-                    double bytesIn = e.EntriesExtracted;
-                    double totalBytes = e.EntriesTotal;
+                    double entriesExtracted = e.EntriesExtracted;
+                    double entriesTotal = e.EntriesTotal;
 
-                    double percentage = bytesIn / totalBytes * 100;
+                    double percentage = entriesExtracted / entriesTotal * 100;
                     peLabel.Text = string.Format("{0:0.##}", percentage) + "%";
                 }));
             }
